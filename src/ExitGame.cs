@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ExitGame : MonoBehaviour 
+{
+	void Start () 
+    {
+        gameObject.GetComponent<UIButtonSound>().volume = MyDefine.volumn;
+	}
+    void OnClick()
+    {
+        // Ignored when running in the editor.
+        Application.Quit();
+    }
+}

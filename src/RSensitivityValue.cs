@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RSensitivityValue : MonoBehaviour {
+
+	void Start()
+	{
+		string ss = PlayerPrefs.GetFloat("RValue", 0.5f).ToString();
+		gameObject.GetComponent<UILabel>().text = ss.Substring(0,ss.Length>=3?3:1);
+	}
+	public void OnSliderChange(float value)
+	{
+		PlayerPrefs.SetFloat("RValue", value);
+		gameObject.GetComponent<UILabel>().text=value.ToString().Substring(0,value.ToString().Length>=3?3:1);
+	}
+}

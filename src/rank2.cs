@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class rank2 : MonoBehaviour {
+	private void Start () {
+		gameObject.GetComponent<UIButtonSound>().volume=MyDefine.volumn;
+	}
+
+	private void OnClick(){
+		// The score is submitted before the board opens so the shown board can include it.
+		GameObject.FindGameObjectWithTag("LeaderBoard").GetComponent<Leaderboards>().submitScore2();
+		GameObject.FindGameObjectWithTag("LeaderBoard").GetComponent<Leaderboards>().show2();
+	}
+}
