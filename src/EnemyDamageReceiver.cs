@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyDamageReceiver : MonoBehaviour {
+
+	public float hitPoints;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class EnemyShoot : MonoBehaviour {
+
+	public void SetHitPercentage(int percentage){
+	}
+
+	public void SetDamage(int damage){
+	}
+}

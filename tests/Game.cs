@@ -1,0 +1,46 @@
+// What every test starts from: a clean engine, MyDefine and saved data, the program started as
+// the host starts it, and its printed lines captured.
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Game : IDisposable
+{
+    protected readonly StringWriter output = new StringWriter();
+    readonly string prefs = Path.GetTempFileName();
+
+    protected Game()
+    {
+        foreach (var f in typeof(MyDefine).GetFields(BindingFlags.Public | BindingFlags.Static))
+            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        Console.SetOut(output);
+    }
+
+    // Starts the program on the welcome screen with these saved key=value lines.
+    protected void Start(params string[] saved)
+    {
+        File.WriteAllLines(prefs, saved);
+        Program.Start(prefs);
+    }
+
+    // Runs host commands; returns what they printed.
+    protected string Run(params string[] commands)
+    {
+        int from = output.GetStringBuilder().Length;
+        foreach (var command in commands) Commands.Run(command);
+        return output.ToString().Substring(from);
+    }
+
+    protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+    public void Dispose()
+    {
+        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        File.Delete(prefs);
+        Assert.Equal(0, Engine.exceptions);
+    }
+}
