@@ -10,6 +10,6 @@ public class BSetting : MonoBehaviour
     {
         // Static field, so the value survives the scene load.
         MyDefine.panelID = 1;
-        Application.LoadLevel("menu");
+        Application.LoadLevel("SniperMenu");
     }
 }

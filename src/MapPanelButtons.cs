@@ -63,7 +63,8 @@ public class MapPanelButtons : MonoBehaviour {
 	}
 
 	private void Update () {
-		if(isShow){
+		// Both map buttons run ChooseMap at Start; only the chosen map's button builds its list.
+		if(isShow && mapID==MyDefine.mapID){
 			// Waits until the destroyed list has disappeared before building the next one.
 			if(GameObject.Find("blocksToSelect")==null){
 				isShow=false;
@@ -92,19 +93,19 @@ public class MapPanelButtons : MonoBehaviour {
 		GameObject.Find ("BRank1").transform.FindChild ("Score1").GetComponent<UILabel> ().enabled = false;
 
 		// The chosen map button is disabled so it cannot be picked again, and the other map button
-		// is disabled in its branch below.
+		// is enabled in its branch below.
 		gameObject.transform.FindChild ("Background").GetComponent<UISprite> ().enabled = false;
 		gameObject.GetComponent<BoxCollider>().enabled=false;
 
 		if(mapID==2){
-			GameObject.Find("BMap1").transform.FindChild ("Background").GetComponent<UISprite> ().enabled = false;
-			GameObject.Find ("BMap1").GetComponent<BoxCollider>().enabled=false;
+			GameObject.Find("BMap1").transform.FindChild ("Background").GetComponent<UISprite> ().enabled = true;
+			GameObject.Find ("BMap1").GetComponent<BoxCollider>().enabled=true;
 			GameObject.Find("map1").GetComponent<UISprite>().enabled=false;
 			GameObject.Find("map2").GetComponent<UISprite>().enabled=true;
 		}
 		else{
-			GameObject.Find("BMap2").transform.FindChild ("Background").GetComponent<UISprite> ().enabled = false;
-			GameObject.Find ("BMap2").GetComponent<BoxCollider>().enabled=false;
+			GameObject.Find("BMap2").transform.FindChild ("Background").GetComponent<UISprite> ().enabled = true;
+			GameObject.Find ("BMap2").GetComponent<BoxCollider>().enabled=true;
 			GameObject.Find("map2").GetComponent<UISprite>().enabled=false;
 			GameObject.Find("map1").GetComponent<UISprite>().enabled=true;
 		}

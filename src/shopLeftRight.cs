@@ -43,8 +43,8 @@ public class shopLeftRight : MonoBehaviour {
 		{
 			if(isRight){
 				id++;
-				// Moving right wraps from 7 to 0, so objToSell needs at least 8 items. Moving left
-				// wraps from 0 to 4.
+				// Moving right wraps from 7 to 0 and moving left from 0 to 7, so objToSell needs at
+				// least 8 items.
 				if(id==8){
 					id=0;
 				}
@@ -52,7 +52,7 @@ public class shopLeftRight : MonoBehaviour {
 			else{
 				id--;
 				if(id==-1){
-					id=4;
+					id=7;
 				}
 			}
 			Show();
