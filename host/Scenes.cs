@@ -218,5 +218,186 @@ public static partial class Scenes
         return more;
     }
 
-    static void Sea() { }
+    // The beach: the player at z 30 looks toward -z, where the enemies come from the sea.
+    static void Sea()
+    {
+        var level = Obj("Level").Add<Level>();
+        var mainCamera = Obj("Main Camera", null, "MainCamera").At(0, 3, 30);
+        mainCamera.transform.rotation = Quaternion.Euler(0, 180, 0);
+        var camera = mainCamera.Add<Camera>();
+
+        var panel = Obj("Panel", Obj("Camera"));
+        var aim = Obj("MyAim", panel, "MyAim");
+        aim.Add<BoxCollider>();
+        Sprite("Background", aim, "aim");
+        var myAim = aim.Add<MyAim>();
+        myAim.nearHigh = Sprite("NearHigh", panel, null, false);
+        myAim.nearLow = Sprite("NearLow", panel, null, false);
+        myAim.NearToFar = Obj("NearToFar", panel).Add<UISlider>();
+        myAim.NearToFar.eventReceiver = aim;
+        myAim.NearToFar.gameObject.Inactive();
+        myAim.theMainCamera = camera;
+        var right = Obj("RightControl", panel);
+        right.Add<BoxCollider>();
+        myAim.rightControl = right.Add<RightControl>();
+        var fire = Obj("BFire", panel);
+        fire.Add<BoxCollider>();
+        fire.Add<FirstFire>();
+        myAim.buttonsDisabledWhenAiming = new[] { fire };
+        Sprite("HeadShot", panel, null, false).gameObject.Add<headShoot>();
+        level.scoreLabel = Label("Score", panel, "0");
+        level.lifeBar = Obj("LifeBar", panel).Add<UISlider>();
+        level.lifeBar.gameObject.Inactive();
+        var coinLabel = Engine.Prefab(Obj("CoinLabel"));
+        coinLabel.Add<UILabel>();
+        coinLabel.Add<CoinLabel>();
+        Obj("ScoreLabel", panel).Add<ScoreLabel>().coinLabel = coinLabel.transform;
+        var hands = new GameObject[6];
+        string[] handNames = { "AWPHand", "AWPGun", "AW50Hand", "AW50Gun", "AS50Hand", "AS50Gun" };
+        for (int i = 0; i < 6; i++)
+        {
+            hands[i] = Obj(handNames[i]);
+            hands[i].Add<SkinnedMeshRenderer>();
+        }
+        myAim.wapHand = hands[0];
+        myAim.wapGun = hands[1];
+        myAim.aw50Hand = hands[2];
+        myAim.aw50Gun = hands[3];
+        myAim.as50Hand = hands[4];
+        myAim.as50Gun = hands[5];
+
+        // Made after the scope, so the scope's Awake runs before the first gun is taken out.
+        var player = Obj("Player", null, "Player").At(0, 2, 30);
+        player.Add<PlayerHealth>();
+        player.Add<PlayerWeapons>();
+        player.Add<SetEquippedWwapon>();
+        player.Add<Animator>().AddEvent("takeOut", "TakeOutEndFunction", 1);
+        player.Add<TakeOutEnd>();
+        player.Add<AWPFireEnd>();
+        player.Add<ReloadStart>();
+        Obj("theTarget", player).At(0, 2, 30);
+
+        Obj("shootdirection", null, "shootdirection").At(0, 0, 24);
+        Obj("persondes", null, "persondes").At(-6, 0, -4);
+        Obj("persondes", null, "persondes").At(0, 0, -8);
+        Obj("persondes", null, "persondes").At(6, 0, -2);
+        Obj("tankdes", null, "tankdes").At(-4, 0, -14);
+        Obj("tankdes", null, "tankdes").At(5, 0, -12);
+        Obj("shipdes", null, "shipdes").At(0, 0, -15);
+        Obj("shipbornpos", null, "shipbornpos").At(-8, 0, -60);
+        Obj("shipbornpos", null, "shipbornpos").At(8, 0, -60);
+        Obj("friendFirePos", null, "friendFirePos").At(0, 1, -6);
+        Obj("personParent", null, "personParent");
+        level.planeBornPositions = new Transform[2];
+        for (int i = 0; i < 2; i++)
+        {
+            var born = Obj("PlaneBornPos").At(i == 0 ? -20 : 20, 15, -70);
+            Obj("first", born).At(i == 0 ? -20 : 20, 15, -60);
+            level.planeBornPositions[i] = born.transform;
+        }
+        level.leftFriendPosition = Obj("FriendPosL").At(12, 2, 26).transform;
+        level.rightFriendPosition = Obj("FriendPosR").At(-10, 2, 26).transform;
+        Friend("FriendL").At(12, 2, 26);
+        Friend("FriendR").At(-10, 2, 26);
+        level.friend = Engine.Prefab(Friend("Friend"));
+        Obj("Hole").Add<WallHole>();
+        Obj("Wreck").Add<TankOver>();
+
+        var explosion = Engine.Prefab(Obj("Explosion"));
+        explosion.Add<Explosion>();
+        var medikit = Engine.Prefab(Obj("Medikit"));
+        medikit.Add<Medikit>();
+        bomb = Engine.Prefab(Obj("Bomb"));
+        bomb.Add<Bomb>().explosion = explosion;
+        bomb.Add<MeshRenderer>();
+        bomb.Add<BoxCollider>();
+        bomb.Add<AudioSource>();
+        bomb.Add<Rigidbody>().useGravity = true;
+
+        var person = Engine.Prefab(Soldier("Person"));
+        var personScript = person.Add<EenmyPerson>();
+        personScript.shootEffect = Gun(person, out personScript.theFirePositionTransform);
+        var flyPerson = Engine.Prefab(Soldier("FlyPerson"));
+        var flyScript = flyPerson.Add<FlyEnemy>();
+        flyScript.shootEffect = Gun(flyPerson, out flyScript.theFirePositionTransform);
+        Obj("Enemy_fly", flyPerson);
+
+        level.tank = Engine.Prefab(Enemy("Tank"));
+        level.tank.Add<NavMeshAgent>();
+        var tankScript = level.tank.Add<Tank>();
+        tankScript.shootEffect = Gun(level.tank, out tankScript.theFirePositionTransform);
+
+        var plane = level.plane = Engine.Prefab(Enemy("Plane"));
+        var planeMy = plane.Add<PlaneMy>();
+        plane.Add<Rigidbody>();
+        planeMy.explosion = explosion;
+        planeMy.explosinoPosition = Obj("ExplosionPos", plane).transform;
+        planeMy.shootEffect = ShootEffect(plane);
+        planeMy.shootEffect1 = ShootEffect(plane);
+        planeMy.flyEnemy = new[] { flyPerson };
+        planeMy.flyMedicine = medikit;
+        planeMy.flyPositions = new Transform[3];
+        for (int i = 0; i < 3; i++) planeMy.flyPositions[i] = Obj("FlyPos" + (i + 1), plane).At(i - 1, -1, 0).transform;
+
+        var ship = level.ship = Engine.Prefab(Obj("Ship"));
+        var shipScript = ship.Add<Ship>();
+        ship.Add<NavMeshAgent>();
+        shipScript.enemyPerson = new[] { person };
+        shipScript.box = Obj("Box", ship).At(0, 1, 3);
+        var standPos = Obj("standPos", ship);
+        string[] slots = { "pos1", "pos2", "pos3", "pos5", "pos6", "pos7" };
+        for (int i = 0; i < slots.Length; i++) Obj(slots[i], standPos).At(i % 2 == 0 ? -1 : 1, 1, 2 - i / 2 * 2);
+    }
+
+    // An enemy: tag "AEnemy", [EnemyDamageReceiver, EnemyShoot, AudioSource] and a "LifeBarPos".
+    static GameObject Enemy(string name)
+    {
+        var enemy = Obj(name, null, "AEnemy");
+        enemy.Add<EnemyDamageReceiver>();
+        enemy.Add<EnemyShoot>();
+        enemy.Add<AudioSource>();
+        Obj("LifeBarPos", enemy).At(0, 2.2f, 0);
+        return enemy;
+    }
+
+    // A soldier: an enemy that walks and whose shoot animations call ShootTrue.
+    static GameObject Soldier(string name)
+    {
+        var soldier = Enemy(name);
+        Shooter(soldier);
+        return soldier;
+    }
+
+    static void Shooter(GameObject go)
+    {
+        var animator = go.Add<Animator>();
+        animator.AddEvent("standShoot", "ShootTrue", 0.3f);
+        animator.AddEvent("crouchShoot", "ShootTrue", 0.3f);
+        go.Add<NavMeshAgent>();
+    }
+
+    // An enemy's fire point and gun flash.
+    static GameObject Gun(GameObject enemy, out Transform firePosition)
+    {
+        firePosition = Obj("FirePos", enemy).At(0, 1.5f, 0.5f).transform;
+        return ShootEffect(enemy);
+    }
+
+    static GameObject ShootEffect(GameObject parent)
+    {
+        var effect = Obj("ShootEffect", parent);
+        effect.Add<MeshRenderer>();
+        effect.Add<EnemyGunEffect>();
+        return effect;
+    }
+
+    static GameObject Friend(string name)
+    {
+        var friend = Obj(name, null, "friend");
+        Shooter(friend);
+        var script = friend.Add<Friend>();
+        script.shootEffect = ShootEffect(friend);
+        script.shootTargetTransform = Obj("Target", friend).At(0, 1, 0).transform;
+        return friend;
+    }
 }

@@ -17,6 +17,7 @@ public abstract class Game : IDisposable
     {
         foreach (var f in typeof(MyDefine).GetFields(BindingFlags.Public | BindingFlags.Static))
             f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        UnityEngine.Random.seed = 1;
         Console.SetOut(output);
     }
 
@@ -34,6 +35,19 @@ public abstract class Game : IDisposable
         foreach (var command in commands) Commands.Run(command);
         return output.ToString().Substring(from);
     }
+
+    // Runs frames until the condition holds, for at most that many seconds; says whether it held.
+    protected static bool Until(Func<bool> condition, float seconds)
+    {
+        for (float t = 0; t < seconds; t += Engine.FrameTime)
+        {
+            if (condition()) return true;
+            Engine.Step();
+        }
+        return condition();
+    }
+
+    protected static GameObject Find(string name) { return GameObject.Find(name); }
 
     protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 

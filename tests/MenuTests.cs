@@ -10,7 +10,6 @@ public class MenuTests : Game
         Run("click BPlay", "wait 0.1");
     }
 
-    static GameObject Find(string name) { return GameObject.Find(name); }
     static UISprite Part(string button, string part) { return Find(button).transform.FindChild(part).GetComponent<UISprite>(); }
     static string Text(string name) { return Get<UILabel>(name).text; }
 

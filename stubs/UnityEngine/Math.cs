@@ -127,7 +127,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random generator = new System.Random();
+        static System.Random generator = new System.Random();
+
+        public static int seed { set { generator = new System.Random(value); } }
 
         // The int form leaves out max; the float form may give max.
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
