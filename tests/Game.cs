@@ -11,6 +11,7 @@ using Xunit;
 public abstract class Game : IDisposable
 {
     protected readonly StringWriter output = new StringWriter();
+    protected readonly StringWriter log = new StringWriter();
     readonly string prefs = Path.GetTempFileName();
 
     protected Game()
@@ -19,6 +20,7 @@ public abstract class Game : IDisposable
             f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
         UnityEngine.Random.seed = 1;
         Console.SetOut(output);
+        Console.SetError(log);
     }
 
     // Starts the program on the welcome screen with these saved key=value lines.
@@ -54,7 +56,8 @@ public abstract class Game : IDisposable
     public void Dispose()
     {
         Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
         File.Delete(prefs);
-        Assert.Equal(0, Engine.exceptions);
+        Assert.True(Engine.exceptions == 0, log.ToString());
     }
 }
