@@ -19,8 +19,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Object other ? this == other : o == null && !this; }
-        public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
         public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, Quaternion.identity); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -121,8 +119,8 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
-        public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
+        public override string name { get { return go.name; } }
+        public string tag { get { return go.tag; } }
         public AudioSource audio { get { return go.audio; } }
 
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
@@ -131,7 +129,6 @@ namespace UnityEngine
         {
             go.SendMessage(methodName, value, options);
         }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, null, options); }
 
         // A copy for Instantiate; components holding collections give the copy its own.
         internal virtual Component Copy() { return (Component)ShallowCopy(); }
