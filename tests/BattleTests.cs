@@ -4,14 +4,7 @@ using Xunit;
 // The player's side of the battle (the scene "Sea"), reached from the menu's Play on map 1.
 public class BattleTests : Game
 {
-    void Battle(params string[] saved)
-    {
-        Start(saved);
-        Run("click BPlay", "wait 0.1", "click BPlay", "wait 0");
-    }
-
     static float FieldOfView { get { return Get<Camera>("Main Camera").fieldOfView; } }
-    static int Health { get { return Get<PlayerHealth>("Player").health; } }
 
     [Fact]
     public void TheLevelTakesOutTheAWPAndShowsTheScopeButtonAfterTheTakeOutWithNoEnemyBeforeTheFirstShot()

@@ -8,13 +8,12 @@ public class EnemyTests : Game
 {
     void Fight(params string[] saved)
     {
-        Start(saved);
-        Run("click BPlay", "wait 0.1", "click BPlay", "wait 0", "click BFire", "wait 0.1");
+        Battle(saved);
+        Run("click BFire", "wait 0.1");
     }
 
     static GameObject[] Enemies(string name) { return GameObject.FindGameObjectsWithTag("AEnemy").Where(e => e.name == name).ToArray(); }
     static MeshRenderer Flash(GameObject go) { return go.transform.FindChild("ShootEffect").GetComponent<MeshRenderer>(); }
-    static int Health { get { return Get<PlayerHealth>("Player").health; } }
 
     [Theory]
     [InlineData(1, 3, 40)]
@@ -70,8 +69,7 @@ public class EnemyTests : Game
     [Fact]
     public void AnEnemyShotHitsOnlyWhenMeantToUnderTheHitChanceAndNotATargetThatIsGone()
     {
-        Start();
-        Run("click BPlay", "wait 0.1", "click BPlay", "wait 0");
+        Battle();
         var person = Level.theLevel.ship.GetComponent<Ship>().enemyPerson[0];
         var shoot = ((GameObject)UnityEngine.Object.Instantiate(person, new Vector3(0, 0, -5), Quaternion.identity)).GetComponent<EnemyShoot>();
         Run("wait 0");
@@ -181,8 +179,7 @@ public class EnemyTests : Game
     [Fact]
     public void FriendsRunToTheirSpotsFireAtTheEnemyAndAKilledFriendIsReplacedFromItsSide()
     {
-        Start();
-        Run("click BPlay", "wait 0.1", "click BPlay", "wait 0");
+        Battle();
         var spot = new Vector3(10.818f, 3.038f, 21.17f);
         var friend = Find("FriendL");
         Assert.True(Until(() => Flash(friend).enabled, 20));

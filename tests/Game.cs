@@ -49,6 +49,15 @@ public abstract class Game : IDisposable
         return condition();
     }
 
+    // The battle, reached from the menu's Play on map 1 as a player does.
+    protected void Battle(params string[] saved)
+    {
+        Start(saved);
+        Run("click BPlay", "wait 0.1", "click BPlay", "wait 0");
+    }
+
+    protected static int Health { get { return Get<PlayerHealth>("Player").health; } }
+
     protected static GameObject Find(string name) { return GameObject.Find(name); }
 
     protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
