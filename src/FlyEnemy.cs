@@ -297,9 +297,9 @@ public class FlyEnemy : MonoBehaviour {
 
             // The shoot flag is cleared once the animator moves into a shoot state, so each Shoot
             // call plays one shot.
-            stateInforNext = mAnimator.GetNextAnimatorStateInfo(0);
+            stateInfo = mAnimator.GetCurrentAnimatorStateInfo(0);
             if (shootOn) {
-                if (stateInforNext.IsName("Base Layer.crouchShoot") || stateInforNext.IsName("Base Layer.standShoot")) {
+                if (stateInfo.IsName("Base Layer.crouchShoot") || stateInfo.IsName("Base Layer.standShoot")) {
                     mAnimator.SetBool("shoot", false);
                 }
                 shootOn = false;

@@ -91,7 +91,7 @@ public class Friend : MonoBehaviour {
         if (!isPositionOK) {
             // Holds until the agent is within 0.2 units of its spot. Nothing else runs before
             // arrival.
-            if (thePlayer.remainingDistance < 0.2f) {
+            if (!thePlayer.pathPending && thePlayer.remainingDistance < 0.2f) {
                 isPositionOK = true;
                 thePlayer.Stop();
                 swing.SetBool("run", false);

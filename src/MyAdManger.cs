@@ -24,7 +24,8 @@ public class MyAdManger : MonoBehaviour
 	// Update is called once per frame
 	public void Update () 
     {
-        // hasCashedAD stops a new load request every frame while one is pending.
+        // hasCashedAD stops a new load request every frame while one is pending; a waiting show
+        // request that finds no ad clears it, so a failed load is asked for again.
         if (!hasCashedAD)
         {
             if (!GoogleMobileAdsPlugin.IsInterAdOK())
@@ -43,6 +44,10 @@ public class MyAdManger : MonoBehaviour
                 // Clearing this lets the next Update load a replacement.
                 hasCashedAD = false;
                 isShow = false;
+            }
+            else
+            {
+                hasCashedAD = false;
             }
         }
 	}

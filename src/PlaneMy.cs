@@ -119,8 +119,8 @@ public class PlaneMy : MonoBehaviour {
 		oneShootTime=(1.6f-0.01f*nowLevel)*(2f-lifeMulti);
 		
 		// A returning plane keeps its leftover life instead of a fresh full life.
+		fullLife=(int)((250+nowLevel*4)*lifeMulti);
 		if(!isOld){
-			fullLife=(int)((250+nowLevel*4)*lifeMulti);
 			life=fullLife;
 		
 			gameObject.GetComponent<EnemyDamageReceiver>().hitPoints=fullLife;

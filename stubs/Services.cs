@@ -10,10 +10,12 @@ using System.Collections.Generic;
 public static class GoogleMobileAdsPlugin
 {
     static bool interstitialLoaded;
+    // A device with no connection: a load fails and leaves no interstitial.
+    public static bool offline;
 
     public static void ShowBannerView() { Console.WriteLine("banner shown"); }
     public static void HideBannerView() { Console.WriteLine("banner hidden"); }
-    public static void LoadInterAd() { interstitialLoaded = true; }
+    public static void LoadInterAd() { interstitialLoaded = !offline; }
     public static bool IsInterAdOK() { return interstitialLoaded; }
 
     public static void ShowInterAd()

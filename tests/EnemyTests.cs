@@ -155,6 +155,10 @@ public class EnemyTests : Game
         Assert.Equal(y - 4, trooper.transform.position.y, 1);
         Assert.True(Until(() => trooper.transform.FindChild("Enemy_fly") == null, 5));
         Assert.True(trooper.GetComponent<NavMeshAgent>().enabled);
+        var animator = trooper.GetComponent<Animator>();
+        Assert.True(Until(() => animator.GetBool("shoot"), 20));
+        Run("wait 0");
+        Assert.False(animator.GetBool("shoot"));
         trooper.SendMessage("ApplyDamagePlayer", 100f);
         Run("wait 3.9");
         Assert.True(trooper);

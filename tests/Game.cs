@@ -19,6 +19,7 @@ public abstract class Game : IDisposable
         foreach (var f in typeof(MyDefine).GetFields(BindingFlags.Public | BindingFlags.Static))
             f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
         UnityEngine.Random.seed = 1;
+        GoogleMobileAdsPlugin.offline = false;
         Console.SetOut(output);
         Console.SetError(log);
     }

@@ -59,4 +59,15 @@ public class WelcomeTests : Game
         Assert.Contains("quit", Run("click BQuit"));
         Assert.True(Engine.quit);
     }
+
+    [Fact]
+    public void AnExitAdThatFailedToLoadOfflineShowsOnceBackOnline()
+    {
+        GoogleMobileAdsPlugin.ShowInterAd();
+        GoogleMobileAdsPlugin.offline = true;
+        Start();
+        Assert.DoesNotContain("interstitial shown", Run("click BExit", "wait 0.1"));
+        GoogleMobileAdsPlugin.offline = false;
+        Assert.Contains("interstitial shown", Run("wait 0.1"));
+    }
 }

@@ -108,7 +108,7 @@ namespace UnityEngine
             }
         }
 
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
 
         // The host's side: an animation event on a state.
         public void AddEvent(string stateName, string function, float seconds)
@@ -135,7 +135,8 @@ namespace UnityEngine
         }
     }
 
-    // Moves its object in a straight line toward the destination at speed units a second.
+    // Moves its object in a straight line toward the destination at speed units a second. A new
+    // destination's path is pending, with no remaining distance, until the agent's next update.
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
@@ -145,17 +146,20 @@ namespace UnityEngine
         public void SetDestination(Vector3 target)
         {
             destination = target;
-            hasPath = moving = true;
+            hasPath = moving = pathPending = true;
         }
+
+        public bool pathPending { get; private set; }
 
         // Halts and drops the path; Resume goes on along the last one set.
         public void Stop() { moving = false; }
         public void Resume() { moving = hasPath; }
 
-        public float remainingDistance { get { return moving ? Vector3.Distance(transform.position, destination) : 0; } }
+        public float remainingDistance { get { return moving && !pathPending ? Vector3.Distance(transform.position, destination) : 0; } }
 
         internal void Advance(float deltaTime)
         {
+            pathPending = false;
             if (!enabled || !moving) return;
             Vector3 d = destination - transform.position;
             float step = speed * deltaTime;
