@@ -63,7 +63,7 @@ public class WelcomeTests : Game
     [Fact]
     public void AnExitAdThatFailedToLoadOfflineShowsOnceBackOnline()
     {
-        GoogleMobileAdsPlugin.ShowInterAd();
+        GoogleMobileAdsPlugin.ShowInterAd(); // uses up an ad an earlier test left loaded
         GoogleMobileAdsPlugin.offline = true;
         Start();
         Assert.DoesNotContain("interstitial shown", Run("click BExit", "wait 0.1"));
