@@ -6,11 +6,11 @@ using UnityEngine;
 /// </summary>
 public class Tank : MonoBehaviour {
 
-	private bool swinglastframe= true;
-	private bool swinglastframe1=true;
+	private bool isRunFirstFrame= true;
+	private bool isStopFirstFrame=true;
 	private GameObject[] des;
-	private NavMeshAgent swinglastframe12;
-	float swinglast=0.0F;
+	private NavMeshAgent mAgent;
+	float enemyTime=0.0F;
 
 
 	float runToTime;
@@ -62,7 +62,7 @@ public class Tank : MonoBehaviour {
 		mTransform=this.gameObject.transform;
 		thePlayerTransform=GameObject.FindGameObjectWithTag("Player").transform.FindChild("theTarget").transform;
 		
-		swinglastframe12=this.gameObject.GetComponent<NavMeshAgent>();
+		mAgent=this.gameObject.GetComponent<NavMeshAgent>();
 		InitDes();
 		life=fullLife;
 		theLifeBarPosTransform=mTransform.FindChild("LifeBarPos").transform;
@@ -71,19 +71,19 @@ public class Tank : MonoBehaviour {
 	}
 	void ChangeShootObject(){
 
-		GameObject[] myFriend=GameObject.FindGameObjectsWithTag("friend");
+		GameObject[] friends=GameObject.FindGameObjectsWithTag("friend");
 		// With no friends in the scene, a tank already aiming at the player keeps that target.
-		if(shootObjectTransform!=null && shootObjectTransform.parent.tag=="Player" && myFriend.Length==0){
+		if(shootObjectTransform!=null && shootObjectTransform.parent.tag=="Player" && friends.Length==0){
 			return;
 		}
 
 		// 50% chance to pick a friend, but only when one or two exist. Three or more fall back to
 		// the player.
 		if(Random.Range(0,100)<shootFriendPercentage){
-			if(myFriend.Length==1){
-				shootObjectTransform=myFriend[0].GetComponent<Friend>().shootTargetTransform;
-			}else if(myFriend.Length==2){
-				shootObjectTransform=myFriend[Random.Range(0,2)].GetComponent<Friend>().shootTargetTransform;
+			if(friends.Length==1){
+				shootObjectTransform=friends[0].GetComponent<Friend>().shootTargetTransform;
+			}else if(friends.Length==2){
+				shootObjectTransform=friends[Random.Range(0,2)].GetComponent<Friend>().shootTargetTransform;
 			}else{
 				shootObjectTransform=thePlayerTransform;
 			}
@@ -100,7 +100,7 @@ public class Tank : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		InitVariable();
-		swinglast=0;
+		enemyTime=0;
 		// The integer Range gives 7..11, so the first run lasts 3.5 to 5.5 s.
 		runToTime=Random.Range(7,12)*1.0f/2;
 		stopToTime=runToTime+0.1f;
@@ -154,7 +154,7 @@ public class Tank : MonoBehaviour {
 		this.gameObject.audio.PlayOneShot(dieSound);
 		Level.theLevel.AddScore(300);
 		ShowScore("l4");
-		swinglastframe12.Stop();
+		mAgent.Stop();
 		// Destroy is delayed 4 s so the death sound and effects can play first.
 		Destroy(this.gameObject,4);
 		Level.theLevel.dieAEnemy(2);
@@ -229,39 +229,39 @@ public class Tank : MonoBehaviour {
 		}
 
 
-		swinglast+=Time.deltaTime;
-		if(swinglast<runToTime){
-			if(swinglastframe){
-				swinglastframe=false;
-				swinglastframe12.SetDestination(des[Random.Range(0,des.Length)].transform.position);
-				swinglastframe12.speed=runSpeed;
+		enemyTime+=Time.deltaTime;
+		if(enemyTime<runToTime){
+			if(isRunFirstFrame){
+				isRunFirstFrame=false;
+				mAgent.SetDestination(des[Random.Range(0,des.Length)].transform.position);
+				mAgent.speed=runSpeed;
 				// This is the float Range, so the stop lasts from 2.5 s to stopTimeMax+0.5 s.
 				stopToTime=runToTime+Random.Range(5,stopTimeMax*2+1)*1.0f/2;
 			}else{
 				// Once per cycle, in the last 1.4 s of the run, steers toward the target. For the
 				// player it heads to the "shootdirection" point.
-				if(!isTurnedToPlayer && swinglast>runToTime-timeToPlayer){
+				if(!isTurnedToPlayer && enemyTime>runToTime-timeToPlayer){
 					isTurnedToPlayer=true;
 					if(shootObjectTransform==null){
 						ChangeShootObject();
 						UpdateInit();
 					}else if(shootObjectTransform.parent.tag=="Player"){
-						swinglastframe12.SetDestination(playerDirection.position);
+						mAgent.SetDestination(playerDirection.position);
 					}else{
-						swinglastframe12.SetDestination(shootObjectTransform.position);
+						mAgent.SetDestination(shootObjectTransform.position);
 					}
 
 				}
 
 
 			}
-		}else if(swinglast<stopToTime){
+		}else if(enemyTime<stopToTime){
 			// The first stop frame only halts the agent. Turning and firing begin on the next
 			// frame.
-			if(swinglastframe1){
-  				swinglastframe1=false;
+			if(isStopFirstFrame){
+  				isStopFirstFrame=false;
 				isTurnedToPlayer=false;
-				swinglastframe12.Stop();
+				mAgent.Stop();
 				
 			}else{
 
@@ -288,9 +288,9 @@ public class Tank : MonoBehaviour {
 		
 	}
 	void UpdateInit(){
-		swinglast=0;
-		swinglastframe=true;
-		swinglastframe1=true;
+		enemyTime=0;
+		isRunFirstFrame=true;
+		isStopFirstFrame=true;
 		isTurnedToPlayer=false;
 		theFireTime=0;
 		// Later runs last 4.5 to 7 s (9..14 halved).
