@@ -11,9 +11,9 @@ public class FlyEnemy : MonoBehaviour {
     public bool isJumpedToFloor = false;
 
     GameObject[] des;
-    NavMeshAgent runlast;
-    float runlast12;
-    bool lastframe = true, isCrouchFirstFrame = true, lastframe1 = true, isStandFirstFrame = true;
+    NavMeshAgent mAgent;
+    float enemyTime;
+    bool isRunFirstFrame = true, isCrouchFirstFrame = true, isRun1FirstFrame = true, isStandFirstFrame = true;
     float runToTime, crouchToTime, runToTime1, standToTime;
 
     Animator mAnimator;
@@ -64,7 +64,7 @@ public class FlyEnemy : MonoBehaviour {
             Debug.Log ("des is null");
         }
         mAnimator.enabled = true;
-        runlast.enabled = true;
+        mAgent.enabled = true;
         Destroy(gameObject.transform.FindChild("Enemy_fly").gameObject);
     }
 
@@ -78,7 +78,7 @@ public class FlyEnemy : MonoBehaviour {
         nowLevel = MyDefine.nowLevel;
 
         mAnimator = GetComponent<Animator>();
-        runlast = gameObject.GetComponent<NavMeshAgent>();
+        mAgent = gameObject.GetComponent<NavMeshAgent>();
         InitDes();
         mAnimator = GetComponent<Animator>();
 
@@ -91,7 +91,7 @@ public class FlyEnemy : MonoBehaviour {
     void Start() {
         InitVariable();
 
-        runlast12 = 0;
+        enemyTime = 0;
         // Random.Range with int arguments excludes the max, so the first run lasts 3.5 to 5.5
         // seconds in half-second steps. The later phase ends are placeholders until each phase's
         // first frame rolls its own.
@@ -102,7 +102,7 @@ public class FlyEnemy : MonoBehaviour {
 
         // Agent and animator stay off during the fall so the position can be moved directly.
         // LandBeach turns both back on.
-        runlast.enabled = false;
+        mAgent.enabled = false;
         mAnimator.enabled = false;
         SetEnemy(nowLevel);
 
@@ -199,7 +199,7 @@ public class FlyEnemy : MonoBehaviour {
             mAnimator.Play("standDie3");
         }
 
-        runlast.Stop();
+        mAgent.Stop();
 
         // Kept for 4 s so the death animation can play. Update returns early while isDie is set,
         // so no phase logic runs on the dying body.
@@ -308,37 +308,37 @@ public class FlyEnemy : MonoBehaviour {
             if (theFireTime < oneShootTime) {
                 theFireTime += Time.deltaTime;
             }
-            runlast12 += Time.deltaTime;
+            enemyTime += Time.deltaTime;
 
-            if (runlast12 < runToTime) {
-                if (lastframe) {
-                    lastframe = false;
+            if (enemyTime < runToTime) {
+                if (isRunFirstFrame) {
+                    isRunFirstFrame = false;
                     mAnimator.SetBool("run", true);
                     mAnimator.SetBool("stand", false);
                     mAnimator.SetBool("crouch", false);
                     mAnimator.Play("run");
-                    runlast.SetDestination(des[Random.Range(0, des.Length)].transform.position);
-                    runlast.speed = runSpeed;
+                    mAgent.SetDestination(des[Random.Range(0, des.Length)].transform.position);
+                    mAgent.speed = runSpeed;
                     // Cover time is 2.5 s up to crouchTimeMax + 0.5 s past the run's end. The
                     // float Random.Range includes the max here.
                     crouchToTime = runToTime + Random.Range(5, crouchTimeMax * 2 + 1) / 2.0f;
 
 
 
-                } else if (!isTurnedToPlayer && runlast12 > runToTime - 1) {
+                } else if (!isTurnedToPlayer && enemyTime > runToTime - timeToPlayer) {
                     isTurnedToPlayer = true;
                     if (shootObjectTransform == null) {
                         ChangeShootObject();
                         UpdateInit();
                     } else if (shootObjectTransform.parent.tag == "Player") {
-                        runlast.SetDestination(playerDirection.position);
+                        mAgent.SetDestination(playerDirection.position);
                     } else {
-                        runlast.SetDestination(shootObjectTransform.position);
+                        mAgent.SetDestination(shootObjectTransform.position);
                     }
 
                 }
 
-            } else if (runlast12 < crouchToTime) {
+            } else if (enemyTime < crouchToTime) {
                 if (isCrouchFirstFrame) {
                     
                     isCrouchFirstFrame = false;
@@ -350,14 +350,14 @@ public class FlyEnemy : MonoBehaviour {
                     // Half the time the first cover pose is standing, half crouching. The second
                     // run then lasts 3 to 5.5 s.
                     if (Random.Range(0, 2) == 1) {
-                        runlast.Stop();
+                        mAgent.Stop();
                         mAnimator.SetBool("crouch", false);
                         mAnimator.SetBool("run", false);
                         mAnimator.SetBool("stand", true);
                         mAnimator.Play("standIdle");
                         runToTime1 = crouchToTime + Random.Range(6, 12) / 2.0f;
                     } else {
-                        runlast.Stop();
+                        mAgent.Stop();
                         mAnimator.SetBool("crouch", true);
                         mAnimator.SetBool("run", false);
                         mAnimator.SetBool("stand", false);
@@ -370,30 +370,30 @@ public class FlyEnemy : MonoBehaviour {
                         Shoot();
                     }
                 }
-            } else if (runlast12 < runToTime1) {
-                if (lastframe1) {
-                    lastframe1 = false;
+            } else if (enemyTime < runToTime1) {
+                if (isRun1FirstFrame) {
+                    isRun1FirstFrame = false;
                     mAnimator.SetBool("run", true);
                     mAnimator.SetBool("crouch", false);
                     mAnimator.SetBool("stand", false);
                     mAnimator.Play("run");
-                    runlast.speed = runSpeed;
-                    runlast.SetDestination(des[Random.Range(0, des.Length)].transform.position);
+                    mAgent.speed = runSpeed;
+                    mAgent.SetDestination(des[Random.Range(0, des.Length)].transform.position);
                     standToTime = runToTime1 + Random.Range(5, standTimeMax * 2 + 1) / 2.0f;
 
-                } else if (!isTurnedToPlayer && runlast12 > runToTime1 - 1) {
+                } else if (!isTurnedToPlayer && enemyTime > runToTime1 - timeToPlayer) {
                     isTurnedToPlayer = true;
                     if (shootObjectTransform == null) {
                         ChangeShootObject();
                         UpdateInit();
                     } else if (shootObjectTransform.parent.tag == "Player") {
-                        runlast.SetDestination(playerDirection.position);
+                        mAgent.SetDestination(playerDirection.position);
                     } else {
-                        runlast.SetDestination(shootObjectTransform.position);
+                        mAgent.SetDestination(shootObjectTransform.position);
                     }
                 }
 
-            } else if (runlast12 < standToTime) {
+            } else if (enemyTime < standToTime) {
                 if (isStandFirstFrame) {
                     
                     isStandFirstFrame = false;
@@ -401,14 +401,14 @@ public class FlyEnemy : MonoBehaviour {
                     isTurnedToPlayer = false;
 
                     if (Random.Range(0, 2) == 1) {
-                        runlast.Stop();
+                        mAgent.Stop();
                         mAnimator.SetBool("crouch", true);
                         mAnimator.SetBool("run", false);
                         mAnimator.SetBool("stand", false);
                         mAnimator.Play("crouchIdle");
 
                     } else {
-                        runlast.Stop();
+                        mAgent.Stop();
                         mAnimator.SetBool("stand", true);
                         mAnimator.SetBool("run", false);
                         mAnimator.SetBool("crouch", false);
@@ -432,11 +432,11 @@ public class FlyEnemy : MonoBehaviour {
 
     void UpdateInit() {
 
-        runlast12 = 0;
+        enemyTime = 0;
 
-        lastframe = true;
+        isRunFirstFrame = true;
         isCrouchFirstFrame = true;
-        lastframe1 = true;
+        isRun1FirstFrame = true;
         isStandFirstFrame = true;
 
         isTurnedToPlayer = false;
