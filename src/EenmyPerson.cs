@@ -14,14 +14,14 @@ public class EenmyPerson : MonoBehaviour {
 	//得到双方位置的目标点
 	private GameObject[] des;
 	//动作系统的代理。
-	private UnityEngine.NavMeshAgent changemove;
+	private NavMeshAgent mAgent;
 	//敌人战斗过程的计时
 	private float enemyTime;
 	//时间参考，决定状态机运动
 	private float runToTime;
 	private float crouchToTime;
 	private float runToTime1;
-	private float changemoveruntotime;
+	private float standToTime;
 	
 	private Animator mAnimator;
 	private AnimatorStateInfo stateInforNext;
@@ -41,9 +41,9 @@ public class EenmyPerson : MonoBehaviour {
 	/// These four flags each let one phase of the state machine run its setup on its first frame
 	/// only; UpdateInit sets them back to true.
 	/// </summary>
-	private bool lastframec=true;
+	private bool isRunFirstFrame=true;
 	private bool isCrouchFirstFrame=true;
-	private bool lastframec1=true;
+	private bool isRun1FirstFrame=true;
 	private bool isStandFirstFrame=true;
 	//电脑射击友方角色的几率
 	private int shootFriendPercentage=50;
@@ -161,7 +161,7 @@ public class EenmyPerson : MonoBehaviour {
 		// SetEnemy reads nowLevel, so this must run before SetEnemy in Start.
 		nowLevel=MyDefine.nowLevel;
 		mAnimator=GetComponent<Animator>();
-		changemove=this.gameObject.GetComponent<UnityEngine.NavMeshAgent>();
+		mAgent=this.gameObject.GetComponent<NavMeshAgent>();
 		InitDes();
 		mAnimator=GetComponent<Animator>();
 		
@@ -180,8 +180,8 @@ public class EenmyPerson : MonoBehaviour {
 		// its first frame.
 		crouchToTime=runToTime+0.1f;
 		runToTime1=crouchToTime+0.1f;
-		changemoveruntotime=runToTime1+0.1f;
-		changemove.enabled=false;
+		standToTime=runToTime1+0.1f;
+		mAgent.enabled=false;
 		mAnimator.enabled=false;
 		SetEnemy(nowLevel);
 		//初始化级别。
@@ -251,7 +251,7 @@ public class EenmyPerson : MonoBehaviour {
 		}else{
 			mAnimator.Play("standDie3");
 		}
-		changemove.Stop();
+		mAgent.Stop();
 		Level.theLevel.dieAEnemy(1);
 		// The body stays for five seconds so the death animation can play before it is removed.
 		GameObject.Destroy(this.gameObject,5.0f);
@@ -349,21 +349,21 @@ public class EenmyPerson : MonoBehaviour {
 			enemyTime+=Time.deltaTime;
 			//动画系统的第一次状态切换
 			if(enemyTime<runToTime){
-				if(lastframec){
-					lastframec=false;
+				if(isRunFirstFrame){
+					isRunFirstFrame=false;
 					mAnimator.SetBool("run",true);
 					mAnimator.SetBool("stand",false);
 					mAnimator.SetBool("crouch",false);
 					mAnimator.Play("run");
-					changemove.SetDestination(des[Random.Range(0,des.Length)].transform.position);
+					mAgent.SetDestination(des[Random.Range(0,des.Length)].transform.position);
 					//跑动速度的调整
-					changemove.speed=runSpeed;
+					mAgent.speed=runSpeed;
 					crouchToTime=runToTime+Random.Range(5,crouchTimeMax*2+1)/2.0f;
 					
 					
 				}else{
 					//跑动时造苙转向
-					if(!isTurnedToPlayer && enemyTime>runToTime-1.0f){
+					if(!isTurnedToPlayer && enemyTime>runToTime-timeToPlayer){
 						isTurnedToPlayer=true;
 						//切换目标,以保证射击目标的存在
 						if(shootObjectTransform==null){
@@ -371,9 +371,9 @@ public class EenmyPerson : MonoBehaviour {
 							UpdateInit();
 						}else{
 							if(shootObjectTransform.parent.tag=="Player"){
-								changemove.SetDestination(playerDirection.position);
+								mAgent.SetDestination(playerDirection.position);
 							}else{
-								changemove.SetDestination(shootObjectTransform.position);
+								mAgent.SetDestination(shootObjectTransform.position);
 							}
 						}
 					}	
@@ -386,14 +386,14 @@ public class EenmyPerson : MonoBehaviour {
 					isCrouchFirstFrame=false;
 					isTurnedToPlayer=false;
 					if(Random.Range(0,2)==1){
-						changemove.Stop();
+						mAgent.Stop();
 						mAnimator.SetBool("crouch",false);
 						mAnimator.SetBool("run",false);
 						mAnimator.SetBool("stand",true);
 						mAnimator.Play("standIdle");
 						runToTime1=crouchToTime+Random.Range(6,12)/2.0f;
 					}else{
-						changemove.Stop();
+						mAgent.Stop();
 						mAnimator.SetBool("crouch",true);
 						mAnimator.SetBool("run",false);
 						mAnimator.SetBool("stand",false);
@@ -410,17 +410,17 @@ public class EenmyPerson : MonoBehaviour {
 				}
 			//第三次状态切换
 			}else if(enemyTime<runToTime1){
-				if(lastframec1){
-					lastframec1=false;
+				if(isRun1FirstFrame){
+					isRun1FirstFrame=false;
 					mAnimator.SetBool("run",true);
 					mAnimator.SetBool("crouch",false);
 					mAnimator.SetBool("stand",false);
 					mAnimator.Play("run");
-					changemove.speed=runSpeed;
-					changemove.SetDestination(des[Random.Range(0,des.Length)].transform.position);
-					changemoveruntotime=runToTime1+Random.Range(5,standTimeMax*2+1)/2.0f;
+					mAgent.speed=runSpeed;
+					mAgent.SetDestination(des[Random.Range(0,des.Length)].transform.position);
+					standToTime=runToTime1+Random.Range(5,standTimeMax*2+1)/2.0f;
 				}else{
-					if(!isTurnedToPlayer && enemyTime>runToTime1-1.0f){
+					if(!isTurnedToPlayer && enemyTime>runToTime1-timeToPlayer){
 						isTurnedToPlayer=true;
 						//切换目标,以保证射击目标的存在
 						if(shootObjectTransform==null){
@@ -429,25 +429,25 @@ public class EenmyPerson : MonoBehaviour {
 						}else{
 							
 							if(shootObjectTransform.parent.tag=="Player"){
-								changemove.SetDestination(playerDirection.position);
+								mAgent.SetDestination(playerDirection.position);
 							}else{
-								changemove.SetDestination(shootObjectTransform.position);
+								mAgent.SetDestination(shootObjectTransform.position);
 							}
 						}
 					}
 				}
-			}else if(enemyTime<changemoveruntotime){
+			}else if(enemyTime<standToTime){
 				if(isStandFirstFrame){
 					isStandFirstFrame=false;
 					isTurnedToPlayer=false;
 					if(Random.Range(0,2)==1){
-						changemove.Stop();
+						mAgent.Stop();
 						mAnimator.SetBool("crouch",true);
 						mAnimator.SetBool("run",false);
 						mAnimator.SetBool("stand",false);
 						mAnimator.Play("crouchIdle");
 					}else{
-						changemove.Stop();
+						mAgent.Stop();
 						mAnimator.SetBool("stand",true);
 						mAnimator.SetBool("run",false);
 						mAnimator.SetBool("crouch",false);
@@ -471,9 +471,9 @@ public class EenmyPerson : MonoBehaviour {
 	//状态的重置
 	private void UpdateInit(){
 		enemyTime=0;
-		lastframec=true;
+		isRunFirstFrame=true;
 		isCrouchFirstFrame=true;
-		lastframec1=true;
+		isRun1FirstFrame=true;
 		isStandFirstFrame=true;
 		isTurnedToPlayer=false;
 		theFireTime=0;
@@ -491,7 +491,7 @@ public class EenmyPerson : MonoBehaviour {
 				dirid++;
 				if(dirid==dirNum){
 					this.gameObject.transform.parent=GameObject.FindGameObjectWithTag("personParent").transform;
-					changemove.enabled=true;
+					mAgent.enabled=true;
 					isJumpedToFloor=true;
 				}
 			}
