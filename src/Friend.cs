@@ -10,8 +10,8 @@ public class Friend : MonoBehaviour {
     bool isPositionOK = false;
     public bool isleft = true;
 
-    Vector3 time1 = new Vector3(10.818f, 3.038f, 21.17f);
-    Vector3 time2 = new Vector3(-7.98f, 3.456f, 21.33f);
+    Vector3 leftSpot = new Vector3(10.818f, 3.038f, 21.17f);
+    Vector3 rightSpot = new Vector3(-7.98f, 3.456f, 21.33f);
     int nowLevel = 1;
 
 
@@ -20,12 +20,12 @@ public class Friend : MonoBehaviour {
 
     LayerMask layerMask;
     Transform mTransform;
-    Animator swing;
+    Animator mAnimator;
     AnimatorStateInfo stateInforNext;
 
-    NavMeshAgent thePlayer;
-    float timetodie, crouchToTime, standToTime;
-    bool isCrouchFirstFrame = true, swinglast = true;
+    NavMeshAgent mAgent;
+    float friendTime, crouchToTime, standToTime;
+    bool isCrouchFirstFrame = true, isStandFirstFrame = true;
 
     float theFireTime;
     bool shootOn;
@@ -48,8 +48,7 @@ public class Friend : MonoBehaviour {
 
     void InitVariable() {
         mTransform = gameObject.transform;
-        // The side is taken from the spawn x: negative x is the right side, and the right-side
-        // spot is time2.
+        // The side is taken from the spawn x: negative x is the right side.
         if (mTransform.position.x < 0) {
             isleft = false;
         }
@@ -58,23 +57,23 @@ public class Friend : MonoBehaviour {
 
 
 
-        swing = GetComponent<Animator>();
-        thePlayer = gameObject.GetComponent<NavMeshAgent>();
-        swing = GetComponent<Animator>();
+        mAnimator = GetComponent<Animator>();
+        mAgent = gameObject.GetComponent<NavMeshAgent>();
+        mAnimator = GetComponent<Animator>();
     }
 
 
     void Start() {
         InitVariable();
 
-        swing.SetBool("run", true);
-        swing.SetBool("stand", false);
-        swing.SetBool("crouch", false);
-        swing.Play("run");
+        mAnimator.SetBool("run", true);
+        mAnimator.SetBool("stand", false);
+        mAnimator.SetBool("crouch", false);
+        mAnimator.Play("run");
         if (isleft) {
-            thePlayer.SetDestination(time1);
+            mAgent.SetDestination(leftSpot);
         } else {
-            thePlayer.SetDestination(time2);
+            mAgent.SetDestination(rightSpot);
         }
         // The first stand lasts 2.5 to 8.5 s. crouchToTime starts at 0, so the first cycle goes
         // straight from standing to re-rolling with no crouch.
@@ -91,57 +90,57 @@ public class Friend : MonoBehaviour {
         if (!isPositionOK) {
             // Holds until the agent is within 0.2 units of its spot. Nothing else runs before
             // arrival.
-            if (!thePlayer.pathPending && thePlayer.remainingDistance < 0.2f) {
+            if (!mAgent.pathPending && mAgent.remainingDistance < 0.2f) {
                 isPositionOK = true;
-                thePlayer.Stop();
-                swing.SetBool("run", false);
-                swing.SetBool("stand", true);
-                swing.SetBool("crouch", false);
+                mAgent.Stop();
+                mAnimator.SetBool("run", false);
+                mAnimator.SetBool("stand", true);
+                mAnimator.SetBool("crouch", false);
             }
         } else {
             if (shootOn) {
 
-                swing.SetBool("shoot", false);
+                mAnimator.SetBool("shoot", false);
                 shootOn = false;
             }
-            timetodie += Time.deltaTime;
+            friendTime += Time.deltaTime;
 
             if (theFireTime < oneShootTime) {
                 theFireTime += Time.deltaTime;
             }
             RotateTo();
-            if (timetodie < standToTime) {
-                if (swinglast) {
-                    swinglast = false;
-                    swing.SetBool("stand", true);
-                    swing.SetBool("run", false);
-                    swing.SetBool("crouch", false);
-                    swing.Play("standIdle");
+            if (friendTime < standToTime) {
+                if (isStandFirstFrame) {
+                    isStandFirstFrame = false;
+                    mAnimator.SetBool("stand", true);
+                    mAnimator.SetBool("run", false);
+                    mAnimator.SetBool("crouch", false);
+                    mAnimator.Play("standIdle");
 
                 } else if (theFireTime > oneShootTime) {
                     Shoot();
                 }
-            } else if (timetodie < crouchToTime) {
+            } else if (friendTime < crouchToTime) {
                 if (isCrouchFirstFrame) {
                     isCrouchFirstFrame = false;
 
-                    swing.SetBool("crouch", true);
-                    swing.SetBool("run", false);
-                    swing.SetBool("stand", false);
-                    swing.Play("crouchIdle");
+                    mAnimator.SetBool("crouch", true);
+                    mAnimator.SetBool("run", false);
+                    mAnimator.SetBool("stand", false);
+                    mAnimator.Play("crouchIdle");
 
                 } else if (theFireTime > oneShootTime) {
                     Shoot();
                 }
             } else {
 
-                timetodie = 0;
+                friendTime = 0;
                 // Later cycles stand for 5 to 11.5 s, then crouch for 3 to 8.5 s.
                 standToTime = Random.Range(10, 24) / 2.0f;
                 crouchToTime = Random.Range(6, 18) / 2.0f + standToTime;
 
                 isCrouchFirstFrame = true;
-                swinglast = true;
+                isStandFirstFrame = true;
             }
         }
     }
@@ -155,11 +154,11 @@ public class Friend : MonoBehaviour {
             SetEnemy();
         }
         if (CanSeeTarget()) {
-            swing.SetBool("shoot", true);
-            if (swing.GetBool("crouch")) {
-                swing.Play("crouchShoot");
+            mAnimator.SetBool("shoot", true);
+            if (mAnimator.GetBool("crouch")) {
+                mAnimator.Play("crouchShoot");
             } else {
-                swing.Play("standShoot");
+                mAnimator.Play("standShoot");
             }
             shootOn = true;
             theFireTime = 0;
@@ -234,11 +233,11 @@ public class Friend : MonoBehaviour {
     void Die() {
         isDie = true;
         if (Random.Range(0, 3) == 0) {
-            swing.Play("standDie1");
+            mAnimator.Play("standDie1");
         } else if (Random.Range(0, 2) == 0) {
-            swing.Play("standDie2");
+            mAnimator.Play("standDie2");
         } else {
-            swing.Play("standDie3");
+            mAnimator.Play("standDie3");
         }
 
 
