@@ -188,37 +188,37 @@ public class EenmyPerson : MonoBehaviour {
 	}
 	//根据电脑出场的轮次设定敌人的属性。
 	public void SetEnemy(int wave){
-		float th=1;
+		float lifeMulti=1;
 		int hitP=50;
 		
-		// th scales life, hit chance, damage and fire interval. For example, wave 45 at level 45
-		// gives fullLife (int)(145*1.2)=174 and oneShootTime (1.6-0.45)*0.8=0.92s.
+		// lifeMulti scales life, hit chance, damage and fire interval. For example, wave 45 at
+		// level 45 gives fullLife (int)(145*1.2)=174 and oneShootTime (1.6-0.45)*0.8=0.92s.
 		if(wave<4){
-			th=0.4f;
+			lifeMulti=0.4f;
 		}else if(wave>3 && wave<11){
-			th=0.4f;
+			lifeMulti=0.4f;
 		}else if(wave>10 && wave<21){
-			th=0.5f;
+			lifeMulti=0.5f;
 		}else if(wave>20  && wave<31){
-			th=0.5f;
+			lifeMulti=0.5f;
 		}else if(wave>30  && wave<41){
-			th=0.8f;
+			lifeMulti=0.8f;
 		}else if(wave>40){
-			th=1.2f;
+			lifeMulti=1.2f;
 		}
 		// These fall with level; at level 100, crouchTimeMax drops to 2.5, and the random phase
 		// length uses it as its upper bound.
 		crouchTimeMax=8.5f-0.06f*nowLevel;
 		standTimeMax=9f-0.06f*nowLevel;
-		oneShootTime=(1.6f-0.01f*nowLevel)*(2-th);
+		oneShootTime=(1.6f-0.01f*nowLevel)*(2-lifeMulti);
 		mRotSpeed=120+nowLevel;
-		fullLife=(int)((100+nowLevel)*th);
+		fullLife=(int)((100+nowLevel)*lifeMulti);
 		life=fullLife;
 		
 		
 		this.gameObject.GetComponent<EnemyDamageReceiver>().hitPoints=fullLife;
-		this.gameObject.GetComponent<EnemyShoot>().SetHitPercentage((int)(hitP*th));
-		this.gameObject.GetComponent<EnemyShoot>().SetDamage((int)((15+nowLevel*0.2f)*th));		
+		this.gameObject.GetComponent<EnemyShoot>().SetHitPercentage((int)(hitP*lifeMulti));
+		this.gameObject.GetComponent<EnemyShoot>().SetDamage((int)((15+nowLevel*0.2f)*lifeMulti));		
 	}
 	private void Hit(float cut){
 		this.gameObject.audio.PlayOneShot(hitSound);

@@ -110,27 +110,27 @@ public class FlyEnemy : MonoBehaviour {
 
 
     /// <summary>
-    /// Only the speed multiplier uses the wave argument; every other stat reads nowLevel. Example
-    /// at level 20: speed 0.5, crouchTimeMax 7.3, oneShootTime (1.6 - 0.2) * 1.5 = 2.1 s, fullLife
-    /// (int)(120 * 0.5) = 60.
+    /// Only the multiplier lifeMulti uses the wave argument; every other stat reads nowLevel.
+    /// Example at level 20: lifeMulti 0.5, crouchTimeMax 7.3, oneShootTime (1.6 - 0.2) * 1.5 = 2.1 s,
+    /// fullLife (int)(120 * 0.5) = 60.
     /// </summary>
     public void SetEnemy(int wave) {
 
-        float speed = 1;
+        float lifeMulti = 1;
 
         if (wave < 4) {
-            speed = 0.4f;
+            lifeMulti = 0.4f;
 
         } else if (wave > 3 && wave < 11) {
-            speed = 0.4f;
+            lifeMulti = 0.4f;
         } else if (wave > 10 && wave < 21) {
-            speed = 0.5f;
+            lifeMulti = 0.5f;
         } else if (wave > 20 && wave < 31) {
-            speed = 0.5f;
+            lifeMulti = 0.5f;
         } else if (wave > 30 && wave < 41) {
-            speed = 0.7f;
+            lifeMulti = 0.7f;
         } else if (wave > 40) {
-            speed = 1.1f;
+            lifeMulti = 1.1f;
         }
 
         // Past level 141 crouchTimeMax drops below 0, and the crouch roll Random.Range(5, max*2+1)
@@ -138,20 +138,20 @@ public class FlyEnemy : MonoBehaviour {
         crouchTimeMax = 8.5f - 0.06f * nowLevel;
         standTimeMax = 9 - 0.06f * nowLevel;
 
-        // A lower speed lengthens the gap between shots. At level 1 with speed 0.4, (1.59) * 1.6 ≈
-        // 2.54 s.
-        oneShootTime = (1.6f - 0.01f * nowLevel) * (2 - speed);
+        // A lower lifeMulti lengthens the gap between shots. At level 1 with lifeMulti 0.4,
+        // (1.59) * 1.6 ≈ 2.54 s.
+        oneShootTime = (1.6f - 0.01f * nowLevel) * (2 - lifeMulti);
 
         mRotSpeed = 120 + nowLevel;
 
-        fullLife = (int)((100 + nowLevel) * speed);
+        fullLife = (int)((100 + nowLevel) * lifeMulti);
         life = fullLife;
 
         // Hit points are copied into EnemyDamageReceiver and EnemyShoot is set up from the same
         // numbers, so both components must be on this object.
         gameObject.GetComponent<EnemyDamageReceiver>().hitPoints = fullLife;
-        gameObject.GetComponent<EnemyShoot>().SetHitPercentage((int)((20 + nowLevel * 0.5f) * speed));
-        gameObject.GetComponent<EnemyShoot>().SetDamage((int)((6 + nowLevel * 0.2f) * speed));
+        gameObject.GetComponent<EnemyShoot>().SetHitPercentage((int)((20 + nowLevel * 0.5f) * lifeMulti));
+        gameObject.GetComponent<EnemyShoot>().SetDamage((int)((6 + nowLevel * 0.2f) * lifeMulti));
 
     }
 

@@ -108,34 +108,34 @@ public class Tank : MonoBehaviour {
 
 	}
 	public void SetEnemy(int wave){
-		float percentage=1;
+		float lifeMulti=1;
 
 		if(wave<4){
-			percentage=0.4f;
+			lifeMulti=0.4f;
 		}else if(wave>3 && wave<11){
-			percentage=0.4f;
+			lifeMulti=0.4f;
 		}else if(wave>10 && wave<21){
-			percentage=0.5f;
+			lifeMulti=0.5f;
 		}else if(wave>20 && wave <31){
-			percentage=0.5f;
+			lifeMulti=0.5f;
 		}else if(wave >30 && wave <41){
-			percentage=0.8f;
+			lifeMulti=0.8f;
 		}else if(wave >40){
-			percentage=1.1f;
+			lifeMulti=1.1f;
 		}
 
 
 		// wave only picks the multiplier, and the other terms read nowLevel. Level 20 gives
 		// stopTimeMax 7.3, oneShootTime (1.7-0.2)*1.5 = 2.25 s and fullLife 600*0.5 = 300.
 		stopTimeMax=8.5f-0.06f*nowLevel;
-		oneShootTime=(1.7f-0.01f*nowLevel)*(2-percentage);
+		oneShootTime=(1.7f-0.01f*nowLevel)*(2-lifeMulti);
 
-		fullLife=(int)((500+nowLevel*5)*percentage);
+		fullLife=(int)((500+nowLevel*5)*lifeMulti);
 		life=fullLife;
 		this.gameObject.GetComponent<EnemyDamageReceiver>().hitPoints=fullLife;
 		
-		this.gameObject.GetComponent<EnemyShoot>().SetHitPercentage((int)((30+nowLevel*0.5f)*percentage));
-		this.gameObject.GetComponent<EnemyShoot>().SetDamage((int)((30+nowLevel*0.2f)*percentage));
+		this.gameObject.GetComponent<EnemyShoot>().SetHitPercentage((int)((30+nowLevel*0.5f)*lifeMulti));
+		this.gameObject.GetComponent<EnemyShoot>().SetDamage((int)((30+nowLevel*0.2f)*lifeMulti));
 	}
 
 
