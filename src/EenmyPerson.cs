@@ -224,7 +224,7 @@ public class EenmyPerson : MonoBehaviour {
 		this.gameObject.audio.PlayOneShot(hitSound);
 		// The bar is given the life before this hit together with the fraction being lost, so the
 		// bar is drawn before life goes down.
-		Level.theLevel.SetEnemyLifeBar(life*1.0f/fullLife,cut/fullLife,theLifeBarPosTransform);
+		Level.theLevel.SetEnemyLifeBar(life/fullLife,cut/fullLife,theLifeBarPosTransform);
 		life-=cut;
 		if(life<0){
 			life=0;

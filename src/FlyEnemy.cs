@@ -162,7 +162,7 @@ public class FlyEnemy : MonoBehaviour {
     void Hit(float cut) {
         gameObject.audio.PlayOneShot(hitSound);
 
-        Level.theLevel.SetEnemyLifeBar(life * 1.0f / fullLife, cut / fullLife, theLifeBarPosTransform);
+        Level.theLevel.SetEnemyLifeBar(life / fullLife, cut / fullLife, theLifeBarPosTransform);
 
         life -= cut;
         if (life < 0) {

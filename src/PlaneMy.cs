@@ -346,7 +346,7 @@ public class PlaneMy : MonoBehaviour {
 		gameObject.audio.PlayOneShot(hitSound);
 		
 		// The life bar is updated with the value before the cut is subtracted.
-		Level.theLevel.SetEnemyLifeBar(life*1f/fullLife,cut/fullLife,theLifeBarPosTransform);
+		Level.theLevel.SetEnemyLifeBar(life/fullLife,cut/fullLife,theLifeBarPosTransform);
 				
 		life-=cut;
 		

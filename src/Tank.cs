@@ -143,7 +143,7 @@ public class Tank : MonoBehaviour {
 	void Hit(float cut){
 		this.gameObject.audio.PlayOneShot(hitSound);
 		// The bar gets the life fraction before the cut plus the cut's fraction.
-		Level.theLevel.SetEnemyLifeBar(life*1.0f/fullLife,cut/fullLife,theLifeBarPosTransform);
+		Level.theLevel.SetEnemyLifeBar(life/fullLife,cut/fullLife,theLifeBarPosTransform);
 		life-=cut;
 		if(life<0){
 			life=0;
@@ -236,7 +236,7 @@ public class Tank : MonoBehaviour {
 				mAgent.SetDestination(des[Random.Range(0,des.Length)].transform.position);
 				mAgent.speed=runSpeed;
 				// This is the float Range, so the stop lasts from 2.5 s to stopTimeMax+0.5 s.
-				stopToTime=runToTime+Random.Range(5,stopTimeMax*2+1)*1.0f/2;
+				stopToTime=runToTime+Random.Range(5,stopTimeMax*2+1)/2;
 			}else{
 				// Once per cycle, in the last 1.4 s of the run, steers toward the target. For the
 				// player it heads to the "shootdirection" point.
