@@ -9,12 +9,12 @@ public class BuyGuns : MonoBehaviour
     /// <summary>
     /// Coins taken from "money" on a successful click.
     /// </summary>
-    int egg = 2000;   
+    int price = 2000;   
     /// <summary>
     /// True only for one-time gun purchases. Bombs and ammo set it false.
     /// </summary>
-    bool oneone = true;
-    bool equallsTheGun = false;
+    bool isGun = true;
+    bool hasTheGun = false;
     int gunType;
     int gun;
     public Notice notice;
@@ -32,66 +32,66 @@ public class BuyGuns : MonoBehaviour
 
         if (gameObject.name == "BBuyBomb")
         {
-            egg = 500;
+            price = 500;
             gun = 1;
             gunName = "two Bomb";
-            oneone = false;
-            equallsTheGun = false;
+            isGun = false;
+            hasTheGun = false;
         }
         else if(gameObject.name== "BBuyMP7A1")
         {
-            egg = 6000;
+            price = 6000;
             gun = 2;
             gunName = "MP7A1";
             
             // >> binds tighter than &, so this tests bit 1 alone.
             if((gunType>>1&1)==1)
             {
-                equallsTheGun = true;
+                hasTheGun = true;
             }
         }
         else if (gameObject.name == "BBuyAW50")
         {
-            egg = 10000;
+            price = 10000;
             gun = 4;
             gunName = "AW50";
             
             if ((gunType>>2 & 1) == 1)
             {
-                equallsTheGun = true;
+                hasTheGun = true;
             }
         }
         else if (gameObject.name == "BBuyAS50")
         {
-            egg = 20000;
+            price = 20000;
             gun = 8;
             gunName = "AS50";
             
             if ((gunType>>3 & 1) == 1)
             {
-                equallsTheGun = true;
+                hasTheGun = true;
             }
         }
         else if (gameObject.name == "BBuyBazooka")
         {
-            egg = 20000;
+            price = 20000;
             gun = 16;
             gunName = "Bazooka";
             
             if (  (gunType>>4 & 1) == 1)
             {
-                equallsTheGun = true;
+                hasTheGun = true;
             }
         }
         else if (gameObject.name == "BBuyM134")
         {
-            egg = 20000;
+            price = 20000;
             gun = 32;
             gunName = "M134";
             
             if ((gunType>>5 & 1) == 1)
             {
-                equallsTheGun = true;
+                hasTheGun = true;
             }
         }
         else if(gameObject.name=="BBuyAS50Bullet")
@@ -103,13 +103,13 @@ public class BuyGuns : MonoBehaviour
                 this.gameObject.SetActive(false);
                 
             }
-            egg = 1500;
+            price = 1500;
             gunName = "AS50 Bullet";
-            equallsTheGun = false;
+            hasTheGun = false;
             // gun 0 keeps ammo purchases from touching the mask.
             gun = 0;
             
-            oneone = false;
+            isGun = false;
         }
         else if (gameObject.name == "BBuyAW50Bullet")
         {
@@ -118,12 +118,12 @@ public class BuyGuns : MonoBehaviour
                 this.gameObject.SetActive(false);
                 
             }
-            egg = 1200;
+            price = 1200;
             gunName = "AW50 Bullet";
-            equallsTheGun = false;
+            hasTheGun = false;
             gun = 0;
             
-            oneone = false;
+            isGun = false;
         }
         else if (gameObject.name == "BBuyMP7A1Bullet")
         {
@@ -132,12 +132,12 @@ public class BuyGuns : MonoBehaviour
                 this.gameObject.SetActive(false);
                 
             }
-            egg = 1500;
+            price = 1500;
             gunName = "MP7A1 Bullet";
-            equallsTheGun = false;
+            hasTheGun = false;
             gun = 0;
             
-            oneone = false;
+            isGun = false;
         }
         else if (gameObject.name == "BBuyM134Bullet")
         {
@@ -146,12 +146,12 @@ public class BuyGuns : MonoBehaviour
                 this.gameObject.SetActive(false);
                 
             }
-            egg = 1500;
+            price = 1500;
             gunName = "M134 Bullet";
-            equallsTheGun = false;
+            hasTheGun = false;
             gun = 0;
             
-            oneone = false;
+            isGun = false;
         }
         else if (gameObject.name == "BBuyBazookaBullet")
         {
@@ -160,37 +160,37 @@ public class BuyGuns : MonoBehaviour
                 this.gameObject.SetActive(false);
                 
             }
-            egg = 3000;
+            price = 3000;
             gunName = "Bazooka Bullet";
-            equallsTheGun = false;
+            hasTheGun = false;
             gun = 0;
             
-            oneone = false;
+            isGun = false;
         }
         else if (gameObject.name == "BBuyAWPBullet")
         {
             
-            egg = 1000;
+            price = 1000;
             gunName = "AWP Bullet";
-            equallsTheGun = false;
+            hasTheGun = false;
             gun = 0;
             
-            oneone = false;
+            isGun = false;
         }
         else if (gameObject.name == "BBuyM4A1Bullet")
         {
             
-            egg = 1000;
+            price = 1000;
             gunName = "M4A1 Bullet";
-            equallsTheGun = false;
+            hasTheGun = false;
             gun = 0;
             
-            oneone = false;
+            isGun = false;
         }
 
         // An owned gun swaps this button for its ammo button and reveals the sibling "BulletLeft",
         // which the parent must contain.
-        if (equallsTheGun)
+        if (hasTheGun)
         {
             this.gameObject.SetActive(false);
             buyBullet.gameObject.SetActive(true);
@@ -200,21 +200,21 @@ public class BuyGuns : MonoBehaviour
     void OnClick()
     {
         
-        if (equallsTheGun)
+        if (hasTheGun)
         {
             notice.Show("You already have the gun!");
             return;
         }
         // Money is checked and deducted before the item is granted. A missing key counts as 0.
-        if (PlayerPrefs.GetInt("money", 0) >= egg)
+        if (PlayerPrefs.GetInt("money", 0) >= price)
         {
-            PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money", 0) - egg);
+            PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money", 0) - price);
             // "LabelCoin" is looked up by name on each click and must exist in the scene.
             GameObject.Find("LabelCoin").GetComponent<UILabel>().text = PlayerPrefs.GetInt("money", 0)
                                                                     + "";
-            if (oneone)
+            if (isGun)
             {
-                equallsTheGun = true;
+                hasTheGun = true;
                 // The OR only sets this gun's bit, leaving other owned guns intact.
                 PlayerPrefs.SetInt("gunType", PlayerPrefs.GetInt("gunType", 0) | gun);
 
