@@ -23,9 +23,9 @@ public class MyAim : MonoBehaviour {
 	private float scaleAw50;
 	private float scaleAs50;
 														
-	private float silderValueLastWap=0.3f;
-	private float silderValueLastAW50=0.3f;
-	private float silderValueLastAS50=0.3f;
+	private float sliderValueLastAWP=0.3f;
+	private float sliderValueLastAW50=0.3f;
+	private float sliderValueLastAS50=0.3f;
 	
 	
 	private float awpStandardSensivity=0.5f;
@@ -130,8 +130,8 @@ public class MyAim : MonoBehaviour {
 			nearLow.enabled = true;
 			
 			// Restores the zoom and slider position last used with this gun.
-			OnSliderChange(silderValueLastWap);
-			NearToFar.sliderValue=silderValueLastWap;
+			OnSliderChange(sliderValueLastAWP);
+			NearToFar.sliderValue=sliderValueLastAWP;
 			
 			wapGun.GetComponent<SkinnedMeshRenderer>().enabled=false;
 			wapHand.GetComponent<SkinnedMeshRenderer>().enabled=false;
@@ -139,9 +139,9 @@ public class MyAim : MonoBehaviour {
 		else if(selectdGun=="AW50"){
 			nearHigh.enabled = true;
 			
-			NearToFar.sliderValue=silderValueLastAW50;
+			NearToFar.sliderValue=sliderValueLastAW50;
 			
-			OnSliderChange(silderValueLastAW50);
+			OnSliderChange(sliderValueLastAW50);
 			
 			aw50Hand.GetComponent<SkinnedMeshRenderer>().enabled=false;
 			aw50Gun.GetComponent<SkinnedMeshRenderer>().enabled=false;
@@ -149,9 +149,9 @@ public class MyAim : MonoBehaviour {
 		else if(selectdGun=="AS50"){
 			nearHigh.enabled = true;
 			
-			NearToFar.sliderValue=silderValueLastAS50;
+			NearToFar.sliderValue=sliderValueLastAS50;
 			
-			OnSliderChange(silderValueLastAS50);
+			OnSliderChange(sliderValueLastAS50);
 			
 			as50Gun.GetComponent<SkinnedMeshRenderer>().enabled=false;
 			as50Hand.GetComponent<SkinnedMeshRenderer>().enabled=false;			
@@ -274,47 +274,47 @@ public class MyAim : MonoBehaviour {
 		if(value>0.999f)
 			return;
 		
-		float fo=60;
-		float aw50Sen=0.5f;
+		float fieldOfView=60;
+		float sensitivity=0.5f;
 		
 		if(selectdGun=="AWP")
 		{
 			// Example: value 0.65 gives 45 - 28.6*0.35, about 35, for the AWP.
-			fo= awpFar-scaleAwp*(value-0.3f);
+			fieldOfView= awpFar-scaleAwp*(value-0.3f);
 			
-			silderValueLastWap=value;
+			sliderValueLastAWP=value;
 			
-			aw50Sen=awpStandardSensivity;
+			sensitivity=awpStandardSensivity;
 			
 			// Sensitivity shrinks as zoom grows: AWP at 0.3 gives 0.5, at 1.0 gives 0.15.
-			rightControl.SetSensitivety(aw50Sen*(1.3f-value));
+			rightControl.SetSensitivety(sensitivity*(1.3f-value));
 			
 		}else if(selectdGun=="AW50"){
 			
-			fo= aw50Far-scaleAw50*(value-0.3f);
+			fieldOfView= aw50Far-scaleAw50*(value-0.3f);
 			
-			silderValueLastAW50=value;
+			sliderValueLastAW50=value;
 			
 			
-			aw50Sen=aw50StandardSensivity;
+			sensitivity=aw50StandardSensivity;
 			
-			rightControl.SetSensitivety(aw50Sen*(1.3f-value));
+			rightControl.SetSensitivety(sensitivity*(1.3f-value));
 			
 		}else if(selectdGun=="AS50"){
 			
-			fo= as50Far-scaleAs50*(value-0.3f);
+			fieldOfView= as50Far-scaleAs50*(value-0.3f);
 			
-			silderValueLastAS50=value;
+			sliderValueLastAS50=value;
 			
-			aw50Sen=as50StandardSensivity;
+			sensitivity=as50StandardSensivity;
 			
 			// The AS50 uses 1.2 instead of 1.3, so its sensitivity at full slider is 0.06.
-			rightControl.SetSensitivety(aw50Sen*(1.2f-value));
+			rightControl.SetSensitivety(sensitivity*(1.2f-value));
 		}
 		
 		
 		// The field of view is truncated to an integer.
-		SetFieldOfView((int)fo);
+		SetFieldOfView((int)fieldOfView);
 		
 	}
 }
