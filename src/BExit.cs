@@ -9,10 +9,10 @@ public class BExit : MonoBehaviour
     /// </summary>
     void Show()
     {
-        GameObject aa = (GameObject)Instantiate(exitPanel);
-        aa.transform.parent = GameObject.Find("Camera").transform;
-        aa.transform.localPosition = new Vector3(0, 34, 0);
-        aa.transform.localScale = new Vector3(1, 1, 1);
+        GameObject panel = (GameObject)Instantiate(exitPanel);
+        panel.transform.parent = GameObject.Find("Camera").transform;
+        panel.transform.localPosition = new Vector3(0, 34, 0);
+        panel.transform.localScale = new Vector3(1, 1, 1);
         // Blocks further exit panels until ButttonCancel clears this flag.
         MyDefine.isStoped = true;
     }

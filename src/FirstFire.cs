@@ -10,8 +10,8 @@ public class FirstFire : MonoBehaviour {
 		// flag.
 		if(isFirstFire){
 			isFirstFire=false;
-			GameObject[] AEnemys=GameObject.FindGameObjectsWithTag("AEnemy");
-			foreach(var enemy in AEnemys){
+			GameObject[] enemies=GameObject.FindGameObjectsWithTag("AEnemy");
+			foreach(var enemy in enemies){
 				enemy.BroadcastMessage("FightStart",SendMessageOptions.DontRequireReceiver);
 			}
 			MyDefine.isFightStart=true;

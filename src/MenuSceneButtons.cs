@@ -3,7 +3,7 @@ using UnityEngine;
 public class MenuSceneButtons : MonoBehaviour {
 
 	private int id;
-	private DealButtons db;
+	private DealButtons dealButtons;
 
 	public GameObject loading;
 
@@ -29,7 +29,7 @@ public class MenuSceneButtons : MonoBehaviour {
 			id=2;
 		}
 
-		db=GameObject.Find("BackGround").GetComponent<DealButtons>();
+		dealButtons=GameObject.Find("BackGround").GetComponent<DealButtons>();
 
 		// When the menu opens on the map panel, the map button starts out highlighted.
 		if(MyDefine.panelID==0){
@@ -67,7 +67,7 @@ public class MenuSceneButtons : MonoBehaviour {
 			// Play with no level chosen opens the map panel instead. Only map 1 has a scene to
 			// load here.
 			if(MyDefine.nowLevel==0){
-				db.SetID(0);
+				dealButtons.SetID(0);
 				return;
 			}
 			if(MyDefine.mapID==1){
@@ -111,6 +111,6 @@ public class MenuSceneButtons : MonoBehaviour {
 			GameObject.Find("BShop").transform.FindChild("Background").GetComponent<UISprite>().spriteName="DefenseUI_123";
 		}
 
-		db.SetID(id);
+		dealButtons.SetID(id);
 	}
 }

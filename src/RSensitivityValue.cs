@@ -4,8 +4,8 @@ public class RSensitivityValue : MonoBehaviour {
 
 	void Start()
 	{
-		string ss = PlayerPrefs.GetFloat("RValue", 0.5f).ToString();
-		gameObject.GetComponent<UILabel>().text = ss.Substring(0,ss.Length>=3?3:1);
+		string saved = PlayerPrefs.GetFloat("RValue", 0.5f).ToString();
+		gameObject.GetComponent<UILabel>().text = saved.Substring(0,saved.Length>=3?3:1);
 	}
 	public void OnSliderChange(float value)
 	{

@@ -12,11 +12,11 @@ public class Setting : MonoBehaviour
         // Blocked while the exit panel is up, though opening it leaves isStoped unchanged.
         if (!MyDefine.isStoped)
         {
-            GameObject aa = (GameObject)Instantiate(settingPanel);
-            aa.transform.parent = GameObject.Find("Panel").transform;
+            GameObject panel = (GameObject)Instantiate(settingPanel);
+            panel.transform.parent = GameObject.Find("Panel").transform;
             // Reparenting keeps world scale, so local scale is reset.
-            aa.transform.localScale = new Vector3(1, 1, 1);
-            aa.transform.localPosition = new Vector3(0, 0, -10);
+            panel.transform.localScale = new Vector3(1, 1, 1);
+            panel.transform.localPosition = new Vector3(0, 0, -10);
         }
     }
 }

@@ -19,7 +19,7 @@ public class Ship : MonoBehaviour {
 	Transform firstDes;
 	GameObject[] des;
 
-	bool notifi=false;
+	bool isLanded=false;
 
 	float theTime=0;
 	bool startBack=false;
@@ -123,27 +123,27 @@ public class Ship : MonoBehaviour {
 
 	void Update () {
 	
-		if(!notifi){
-			// Passing z = -26 counts as reaching the beach. notifi makes this happen once.
+		if(!isLanded){
+			// Passing z = -26 counts as reaching the beach. isLanded makes this happen once.
 			if(mTransform.position.z>-26f){
 				Destroy(box);
 				// Reaches the soldiers parented in GenerateEnemy. DontRequireReceiver avoids an
 				// error on children without LandBeach.
 				this.gameObject.BroadcastMessage("LandBeach",SendMessageOptions.DontRequireReceiver);
 				mAgent.Stop();
-				notifi=true;
+				isLanded=true;
 			}
 		}
 
-		if(notifi){
+		if(isLanded){
 			theTime+=Time.deltaTime;
 			// theTime only counts after landing, so the ship stays on the beach for waitTimeToBack
 			// seconds.
 			if(!startBack && theTime>=waitTimeToBack){
 				startBack=true;
-				GameObject[] b=GameObject.FindGameObjectsWithTag("shipbornpos");
+				GameObject[] bornPositions=GameObject.FindGameObjectsWithTag("shipbornpos");
 				mAgent.Resume();
-                backToTransform = b[Random.Range(0, b.Length)].transform;
+                backToTransform = bornPositions[Random.Range(0, bornPositions.Length)].transform;
                 mAgent.SetDestination(backToTransform.position);
 			}
 
